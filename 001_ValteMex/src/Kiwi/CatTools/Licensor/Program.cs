@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ValteMex.Licensing.Framework;
+using LicenseManager = ValteMex.Licensing.Framework.LicenseManager;
 using System.Reflection;
 using System.Security.AccessControl;
 using System.Security.Principal;
