@@ -23,7 +23,7 @@ namespace ValteMex.Licensing.KiwiCatTools.COMWrapper
 
         public void StoreLicense(string appName, string appVersion, LicenseTypeWrapper type, byte[] licenseBytes)
         {
-            this.licenseManager.StoreLicense(appName, appVersion, type, licenseBytes);
+            this.licenseManager.StoreLicense(appName, appVersion, (LicenseType)type, licenseBytes);
         }
 
         public bool RemoveLicense(string appName, string appVersion, int licenseFamilyId)
@@ -97,7 +97,7 @@ namespace ValteMex.Licensing.KiwiCatTools.COMWrapper
 
         public LicenseTypeWrapper LicenseType
         {
-            get { return this.license.LicenseType; }
+            get { return (LicenseTypeWrapper)this.license.LicenseType; }
         }
 
         public string ProductName

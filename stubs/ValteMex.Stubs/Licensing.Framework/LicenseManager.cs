@@ -65,7 +65,7 @@ namespace ValteMex.Licensing.Framework
         public void StoreLicense(string productName, string productVersion, LicenseType type, byte[] licenseBytes)
         {
             throw new ValteMexLicensingException(
-                "The " + type + " license of " + productName + " " + productVersion + " was not stored: only the vendor can verify its bytes.");
+                "The license of " + productName + " " + productVersion + " was not stored: only the vendor can verify its bytes.");
         }
 
         /// <summary>
