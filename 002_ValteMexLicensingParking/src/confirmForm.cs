@@ -104,7 +104,7 @@ namespace ValteMex.Licensing.Parking
             this.richTextBox1 = new RichTextBox();
             this.confirmCancelBut = new UltraButton();
             this.deactivateButton = new UltraButton();
-            this.pictureBox1.BeginInit();
+            ((ISupportInitialize)this.pictureBox1).BeginInit();
             base.SuspendLayout();
             this.pictureBox1.Anchor = AnchorStyles.None;
             this.pictureBox1.Image = (Image)componentResourceManager.GetObject("pictureBox1.Image");
@@ -164,7 +164,7 @@ namespace ValteMex.Licensing.Parking
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Confirm License Deactivation";
             base.Load += new EventHandler(this.confirmForm_Load);
-            this.pictureBox1.EndInit();
+            ((ISupportInitialize)this.pictureBox1).EndInit();
             base.ResumeLayout(false);
         }
     }
