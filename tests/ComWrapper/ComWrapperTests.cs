@@ -63,7 +63,7 @@ namespace Security.Tests.ComWrapper
                     button = Ui.Find<Button>(form, "close").Text;
                     Ui.Click(form, "activate");
                 },
-                wizard => { wizardTitle = wizard.Text; wizard.Close(); Application.OpenForms[0].Close(); });
+                wizard => wizardTitle = wizard.Text);
 
             Assert.Equal("Only 5 devices.", limitation);
             Assert.Equal("Close", button);

@@ -17,6 +17,7 @@ namespace Security.Tests.Helpers
             var queue = new Queue<Action<Form>>(handlers);
             var seen = new HashSet<Form>();
             Exception failure = null;
+            int idleTicks = 0;
             DateTime giveUp = DateTime.UtcNow.AddSeconds(30);
             using (var timer = new Timer { Interval = 100 })
             {
@@ -37,12 +38,19 @@ namespace Security.Tests.Helpers
                         {
                             failure = ex;
                         }
+                        return;
                     }
-                    if (failure != null || DateTime.UtcNow > giveUp)
+                    if (failure == null && DateTime.UtcNow > giveUp)
+                        failure = new TimeoutException("The forms were still open after 30 seconds.");
+
+                    // Once every step has run, or the run failed, the forms left open are closed
+                    // one a tick, the topmost first, as a user would close them.
+                    if (failure != null || queue.Count == 0)
                     {
-                        failure = failure ?? new TimeoutException("The forms were still open after 30 seconds.");
-                        foreach (Form f in open)
-                            f.Close();
+                        if (open.Count > 0)
+                            open.Last().Close();
+                        else if (++idleTicks > 10)
+                            Application.ExitThread();
                     }
                 };
                 timer.Start();
