@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using ValteMex.Licensing.Gen4;
+using ValteMex.Licensing.Gen4.Interfaces;
 
 namespace Security.Tests.Helpers
 {
@@ -20,6 +23,14 @@ namespace Security.Tests.Helpers
                     new XAttribute("productName", "KiwiCatTools"), new XAttribute("licenseVersion", 3), new XAttribute("type", "Maintained")),
                 new XElement("license", new XAttribute("displayName", Syslog), new XAttribute("activationKey", "BBBB-2222"), new XAttribute("thumbprint", "TP-2"),
                     new XAttribute("productName", "KiwiSyslog"), new XAttribute("licenseVersion", 9), new XAttribute("type", "Evaluation")));
+        }
+
+        /// <summary>
+        /// The licenses of the store, as the Gen4 inventory reads them.
+        /// </summary>
+        public static List<ILicenseDetail> Stored()
+        {
+            return new LicenseServiceSource().Services().GetService<ILicenseInventory>().GetLicenses(null, null, null).ToList();
         }
 
         public static string Write(params XElement[] licenses)

@@ -20,11 +20,6 @@ namespace Security.Tests.Parking
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly string folder = Gen4Licenses.Two();
 
-        private static List<ILicenseDetail> StoredLicenses()
-        {
-            return new ValteMex.Licensing.Gen4.LicenseServiceSource().Services().GetService<ILicenseInventory>().GetLicenses(null, null, null).ToList();
-        }
-
         private static List<string> Column(Form dialog, string key)
         {
             return Ui.Find<UltraGrid>(dialog, "licensesGrid").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[key].Value).ToList();
@@ -59,7 +54,7 @@ namespace Security.Tests.Parking
         [InlineData(MaintCheckState.Upgraded, LicenseSynchronizationDialog.SyncStage.Complete, 1, "Not updated", "")]
         public void EachStateAndStageGivesTheRowItsStatusAndOperation(MaintCheckState state, LicenseSynchronizationDialog.SyncStage stage, int row, string status, string operation)
         {
-            List<ILicenseDetail> licenses = StoredLicenses();
+            List<ILicenseDetail> licenses = Gen4Licenses.Stored();
             using (var dialog = new LicenseSynchronizationDialog())
             {
                 dialog.SetLicenses(licenses);
@@ -75,7 +70,7 @@ namespace Security.Tests.Parking
         [Fact]
         public void TheUpgradeIsSkippedAfterACancelAndWhenEveryItemIsUpOrInError()
         {
-            List<ILicenseDetail> licenses = StoredLicenses();
+            List<ILicenseDetail> licenses = Gen4Licenses.Stored();
             using (var dialog = new LicenseSynchronizationDialog())
             {
                 Func<List<MaintCheckResult>, List<MaintCheckResult>> upgrade = items =>
@@ -151,7 +146,7 @@ namespace Security.Tests.Parking
             string[] marks = Pages();
             using (var dialog = new RenewUpgradeDialog())
             {
-                dialog.SetLicenses(StoredLicenses());
+                dialog.SetLicenses(Gen4Licenses.Stored());
                 ClickCell(dialog, column, 0);
             }
 

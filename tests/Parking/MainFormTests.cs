@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Security.Tests.Helpers;
 using ValteMex.Licensing.Framework.LARW;
-using ValteMex.Licensing.Gen4;
 using ValteMex.Licensing.Gen4.Interfaces;
 using ValteMex.Licensing.Parking;
 using Xunit;
@@ -76,32 +75,19 @@ namespace Security.Tests.Parking
             Assert.Contains(Gen4Licenses.Syslog, message);
         }
 
-        private class License : ILicenseDetail
-        {
-            public string DisplayName { get; set; }
-            public string ActivationKey { get; set; }
-            public string Thumbprint { get; set; }
-            public string ProductName { get; set; }
-            public int LicenseVersion { get; set; }
-            public LicenseType LicenseType { get; set; }
-        }
-
         [Fact]
         public void TheResetResponseDecidesTheMessage()
         {
-            var licenses = new List<ILicenseDetail>
-            {
-                new License { DisplayName = "First", ActivationKey = "K1" },
-                new License { DisplayName = "Second", ActivationKey = "K2" },
-            };
+            Gen4Licenses.Two();
+            List<ILicenseDetail> licenses = Gen4Licenses.Stored();
             var partly = new LicenseResetGen3Response();
-            partly.FailedActivationKeys.Add("K2");
+            partly.FailedActivationKeys.Add("BBBB-2222");
 
             Assert.StartsWith("The license server could not be reached.", mainForm.ResetResultMessage(null, licenses));
             Assert.Equal("The selected licenses were deactivated.", mainForm.ResetResultMessage(new LicenseResetGen3Response(), licenses));
             string failed = mainForm.ResetResultMessage(partly, licenses);
-            Assert.Contains("Second", failed);
-            Assert.DoesNotContain("First", failed);
+            Assert.Contains(Gen4Licenses.Syslog, failed);
+            Assert.DoesNotContain(Gen4Licenses.CatTools, failed);
         }
     }
 }
