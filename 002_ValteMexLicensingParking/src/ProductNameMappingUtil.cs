@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Configuration;
 
@@ -82,6 +83,7 @@ namespace ValteMex.Licensing.Parking
 			// Select the first row.
 			DataRow row = rows[0];
 			object productObj = null;
+			versionNumber = Constants.UiStrings.UNKNOWN;
 
 			// Get the name of the product.
 			productObj = row["ProductName"];
@@ -101,6 +103,13 @@ namespace ValteMex.Licensing.Parking
 				{
 					productName = string.Format(Constants.UiStrings.UNKNOWN_PRODUCT_FORMAT, pgmKey);
 					return;
+				}
+
+				// Extract the version, written as in " v9 ", from the product name.
+				Match version = Regex.Match(productName, @"\bv(\d+(\.\d+)*)\b");
+				if (version.Success)
+				{
+					versionNumber = version.Groups[1].Value;
 				}
 			}
 			else
@@ -243,8 +252,10 @@ namespace ValteMex.Licensing.Parking
 				return;
 			}
 
-			WebClient getFile = new WebClient();
-			getFile.DownloadFile(fileUrl, pathToFile);
+			using (WebClient getFile = new WebClient())
+			{
+				getFile.DownloadFile(fileUrl, pathToFile);
+			}
 		}
 
 		/// <summary>
@@ -269,14 +280,8 @@ namespace ValteMex.Licensing.Parking
 				throw new ArgumentException("Path cannot be empty", "pathToFile");
 			}
 
-			try
-			{
-				// Write the schema along with the data.
-				mappingTable.WriteXml(pathToFile, XmlWriteMode.WriteSchema);
-			}
-			catch
-			{
-			}
+			// Write the schema along with the data.
+			mappingTable.WriteXml(pathToFile, XmlWriteMode.WriteSchema);
 		}
 
 		/// <summary>
@@ -328,7 +333,11 @@ namespace ValteMex.Licensing.Parking
 
 				foreach (DataRow dr in table.Rows)
 				{
-					int pgmKeyVal = Convert.ToInt32(dr[pgmKeyIndex]);
+					int pgmKeyVal;
+					if (!int.TryParse(dr[pgmKeyIndex] as string, out pgmKeyVal))
+					{
+						continue;
+					}
 
 					if (pgmKeyVal >= 6140 && pgmKeyVal <= 6147)
 					{
